@@ -1,0 +1,53 @@
+using UnityEngine;
+
+public class MainMenuAnimationScript : MonoBehaviour {
+
+	public GameObject img1 , img2 , img3 , img4;
+	int currentImg;
+	// Use this for initialization
+	void Start () {
+		Time.timeScale = 1;
+		currentImg = 1;
+		// Calls playAnimation straight away and then every 6 seconds, cycling through images 1 to
+		// 4.
+		InvokeRepeating ("playAnimation" , 0 , 6);
+	}
+	
+	void playAnimation () {
+
+		// HideAll has an empty body, so images shown earlier stay active.
+		HideAll ();
+
+		if(currentImg == 1)
+		{
+			img1.SetActive(true);
+		}
+		else if(currentImg == 2)
+		{
+			
+			img2.SetActive(true);
+		}
+		else if(currentImg == 3)
+		{
+			
+			img3.SetActive(true);
+		}
+		else if(currentImg == 4)
+		{
+			img4.SetActive(true);
+		}
+		currentImg++;
+		if(currentImg > 4)
+		{
+			currentImg = 1;
+		}
+		}
+
+	void HideAll()
+	{
+
+	}
+	void Update () {
+	
+	}
+}
