@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class PauseMenuScript : MonoBehaviour {
+
+	/// <summary>
+	/// While true, GameplayScript stops the level timer.
+	/// </summary>
+	public static bool isGamePaused;
+}
