@@ -5,6 +5,16 @@ public class SoomlaIAPScript : MonoBehaviour, IStoreAssets
 {
 
 	/// <summary>
+	/// Hands the store its items once a run; the flag outlives scene reloads.
+	/// </summary>
+	void Start () {
+		if (!GameConstants.soomlaInit) {
+			SoomlaStore.Initialize (this);
+			GameConstants.soomlaInit = true;
+		}
+	}
+
+	/// <summary>
 	/// Soomla compares this number to detect changed store assets, so raise it whenever the item
 	/// definitions change.
 	/// </summary>
