@@ -15,7 +15,6 @@ public class MainMenuAnimationScript : MonoBehaviour {
 	
 	void playAnimation () {
 
-		// HideAll has an empty body, so images shown earlier stay active.
 		HideAll ();
 
 		if(currentImg == 1)
@@ -45,7 +44,10 @@ public class MainMenuAnimationScript : MonoBehaviour {
 
 	void HideAll()
 	{
-
+		img1.SetActive(false);
+		img2.SetActive(false);
+		img3.SetActive(false);
+		img4.SetActive(false);
 	}
 	void Update () {
 	
