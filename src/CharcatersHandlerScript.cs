@@ -10,12 +10,13 @@ public class CharcatersHandlerScript : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Matching tag currently triggers nothing.
+	/// The businessman shouts while a passengershout object is inside.
 	/// </summary>
 	void OnTriggerEnter(Collider other)
 	{
 		if(other.gameObject.tag.Equals("passengershout"))
 		{
+			businessmancharacter.GetComponent<Animator>().SetBool("shout", true);
 		}
 
 
@@ -29,6 +30,7 @@ public class CharcatersHandlerScript : MonoBehaviour {
 
 	public void idleanimatorhandler()
 	{
+		businessmancharacter.GetComponent<Animator>().SetBool("shout", false);
 	}
 
 
