@@ -32,7 +32,7 @@ public class MainMenuScriptNew : MonoBehaviour {
 	public void FreeModeButtonClicked ()
 	{
 		PlayerPrefs.SetInt ("ModeSelection", 0);
-		Application.LoadLevel ("Evnironment Selection");
+		Application.LoadLevel ("Environment Selection");
 	
 	}
 	
