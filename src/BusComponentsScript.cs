@@ -113,8 +113,8 @@ public void HornbtnClickeddown ()
 	}
 
 	public void leftIndicatorclicked() {
-		// Every press schedules another shutoff; repeated presses within six seconds each fire
-		// OffIndctr separately.
+		// Each press restarts the six-second shutoff.
+		CancelInvoke ("OffIndctr");
 		Invoke ("OffIndctr", 6);
 		if (leftIndicatorState == 1) {
 			indicator.enabled = true;
@@ -147,6 +147,7 @@ public void HornbtnClickeddown ()
 	}
 
 	public void rightIndicatorclicked() {
+		CancelInvoke ("OffIndctr");
 		Invoke ("OffIndctr", 6);
 		if (rightIndicatorState == 1) {
 			indicator.enabled = true;
@@ -176,10 +177,14 @@ public void HornbtnClickeddown ()
 	}
 
 	/// <summary>
-	/// Also cancels hazards, and restores the signal colliders while removing the reward collider.
+	/// Also cancels hazards, sets the indicator states back to off, and restores the signal
+	/// colliders while removing the reward collider.
 	/// </summary>
 	public void OffIndctr ()
 	{
+		leftIndicatorState = 1;
+		rightIndicatorState = 1;
+		emergencyindicatorstate = 1;
 		indicator.enabled = false;
 		LeftIndicator.SetActive (false);
 		rightIndicator.SetActive (false);
