@@ -20,6 +20,20 @@ public class LevelTests {
 		return string.Concat (objects.Select (o => o.activeSelf ? "1" : "0"));
 	}
 
+	/// <summary>The result image at once, please-wait at 1 s, the interstitial at 2 s, and at 2.5 s the
+	/// sound, the dialog and the controls hidden.</summary>
+	static void AssertResultSequence (Level1Scene level, UnityEngine.UI.Image image, GameObject dialog, string sound) {
+		Assert.True (image.enabled);
+		Host.Run (1);
+		Assert.False (image.enabled);
+		Assert.True (level.gameplay.plzwait.activeSelf);
+		Host.Run (1);
+		Assert.False (level.gameplay.plzwait.activeSelf || dialog.activeSelf);
+		Host.Run (0.5f);
+		Assert.True (dialog.activeSelf && GameObject.Find (sound).GetComponent<AudioSource> ().isPlaying);
+		Assert.Equal ("000", Shown (level.buttons));
+	}
+
 	[Fact]
 	public void LevelStartSpawnsTheVehicleAndStartsOnOk () {
 		Level1Scene level = Play ();
@@ -85,9 +99,9 @@ public class LevelTests {
 		}
 		Host.Frame ();
 		Assert.True (level.failImg.enabled);
-		Host.Run (1.2f);
-		Assert.False (level.failImg.enabled);
-		Host.Run (1.5f);
+		Host.Run (2.2f);
+		Assert.False (level.failImg.enabled || level.gameplay.plzwait.activeSelf);
+		Host.Run (0.5f);
 		Assert.True (level.fail.gameObject.activeSelf);
 	}
 
@@ -163,15 +177,7 @@ public class LevelTests {
 		Level1Scene level = Play ();
 		level.objective.OkButtonClicked ();
 		level.gameplay.GameCompleteforAdsCalling ();
-		Assert.True (level.completeImg.enabled);
-		Host.Run (1);
-		Assert.False (level.completeImg.enabled);
-		Assert.True (level.gameplay.plzwait.activeSelf);
-		Host.Run (1);
-		Assert.False (level.gameplay.plzwait.activeSelf || level.complete.gameObject.activeSelf);
-		Host.Run (0.5f);
-		Assert.True (level.complete.gameObject.activeSelf && GameObject.Find ("LevelCompleteSound").GetComponent<AudioSource> ().isPlaying);
-		Assert.Equal ("000", Shown (level.buttons));
+		AssertResultSequence (level, level.completeImg, level.complete.gameObject, "LevelCompleteSound");
 		Assert.Equal (0, Time.timeScale);
 		Assert.Equal (2, PlayerPrefs.GetInt ("totalLevels"));
 		Assert.Equal (1000, PlayerPrefs.GetInt ("UserCash"));
@@ -200,14 +206,7 @@ public class LevelTests {
 	public void LevelFailedShowsTheDialogAndRestartsOrGoesHome () {
 		Level1Scene level = Play ("Level3");
 		level.gameplay.GameFailforAdsCalling ();
-		Assert.True (level.failImg.enabled);
-		Host.Run (1);
-		Assert.True (level.gameplay.plzwait.activeSelf);
-		Host.Run (1);
-		Assert.False (level.gameplay.plzwait.activeSelf || level.fail.gameObject.activeSelf);
-		Host.Run (0.5f);
-		Assert.True (level.fail.gameObject.activeSelf && GameObject.Find ("LevelFailSound").GetComponent<AudioSource> ().isPlaying);
-		Assert.Equal ("000", Shown (level.buttons));
+		AssertResultSequence (level, level.failImg, level.fail.gameObject, "LevelFailSound");
 		level.fail.RestartButtonClicked ();
 		Assert.Equal ("Level3", Application.loadedLevelName);
 		BGScript.BGG = false;

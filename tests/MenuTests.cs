@@ -168,9 +168,9 @@ public class MenuTests {
 		foreach (string percent in new [] { "33%", "66%", "100%" }) {
 			Host.Frame ();
 			Assert.Equal (percent, screen.txt.text);
+			Assert.Equal (percent == "100%", screen.sliders.value == 1);
 			Assert.Equal ("MainMenu", Application.loadedLevelName);
 		}
-		Assert.Equal (1, screen.sliders.value);
 		Host.Frame ();
 		Assert.Equal ("Level1", Application.loadedLevelName);
 
