@@ -25,7 +25,7 @@ namespace UnityEngine {
 		static readonly List<Call> invokes = new List<Call> ();
 		static readonly List<Routine> routines = new List<Routine> ();
 		internal static readonly List<AsyncOperation> loads = new List<AsyncOperation> ();
-		internal static double clock;
+		static double clock;
 		static int frame;
 
 		class Call { public MonoBehaviour target; public string method; public double due; public float repeat; }
@@ -70,21 +70,16 @@ namespace UnityEngine {
 				load.Step ();
 			}
 			loads.RemoveAll (l => l.isDone);
-			foreach (string step in new [] { "Awake", "Start", "Update" }) {
-				foreach (MonoBehaviour script in scene.ToArray ().SelectMany (g => g.components.OfType<MonoBehaviour> ().ToArray ())) {
-					if (script.destroyed || !script.gameObject.activeInHierarchy || (step != "Awake" && !script.enabled)) {
-						continue;
-					}
-					if (step == "Awake" && !script.awoken) {
-						script.awoken = true;
-						Send (script, "Awake");
-					} else if (step == "Start" && script.awoken && !script.started) {
-						script.started = true;
-						Send (script, "Start");
-					} else if (step == "Update" && script.started) {
-						Send (script, "Update");
-					}
-				}
+			foreach (MonoBehaviour script in Live ().Where (s => !s.awoken)) {
+				script.awoken = true;
+				Send (script, "Awake");
+			}
+			foreach (MonoBehaviour script in Live ().Where (s => s.enabled && s.awoken && !s.started)) {
+				script.started = true;
+				Send (script, "Start");
+			}
+			foreach (MonoBehaviour script in Live ().Where (s => s.enabled && s.started)) {
+				Send (script, "Update");
 			}
 			for (Call call; (call = invokes.Where (c => c.due <= clock + 1e-4).OrderBy (c => c.due).FirstOrDefault ()) != null;) {
 				if (call.repeat > 0) {
@@ -98,11 +93,18 @@ namespace UnityEngine {
 				if (routine.frame == frame || !routines.Contains (routine)) {
 					continue;
 				}
-				if (routine.owner.destroyed || !routine.owner.gameObject.activeInHierarchy || !routine.body.MoveNext ()) {
+				if (!routine.owner.gameObject.activeInHierarchy || !routine.body.MoveNext ()) {
 					routines.Remove (routine);
 				}
 			}
 			Input.down.Clear ();
+		}
+
+		/// <summary>The scene's scripts as they stand when the frame step begins; each is checked, as it
+		/// comes up, for still being in the scene and active.</summary>
+		static IEnumerable<MonoBehaviour> Live () {
+			return scene.ToArray ().SelectMany (g => g.components.OfType<MonoBehaviour> ().ToArray ())
+				.Where (s => !s.destroyed && s.gameObject.activeInHierarchy);
 		}
 
 		internal static void Invoke (MonoBehaviour target, string method, float time, float repeat) {
@@ -129,7 +131,6 @@ namespace UnityEngine {
 		/// <summary>Takes the object and its children out of the scene, with their invokes and coroutines.</summary>
 		internal static void Remove (GameObject go) {
 			scene.Remove (go);
-			go.destroyed = true;
 			go.components.ForEach (c => c.destroyed = true);
 			foreach (Transform child in go.transform.children) {
 				Remove (child.gameObject);
@@ -139,13 +140,12 @@ namespace UnityEngine {
 		}
 
 		internal static void EndScene () {
-			scene.ToArray ().ToList ().ForEach (Remove);
+			scene.ToList ().ForEach (Remove);
 		}
 	}
 
 	public class Object {
 		public string name;
-		internal bool destroyed;
 
 		public static T FindObjectOfType<T> () where T : Object {
 			return Host.scene.Where (g => g.activeInHierarchy).SelectMany (g => g.components).OfType<T> ().FirstOrDefault ();
@@ -222,7 +222,7 @@ namespace UnityEngine {
 
 	public class Component : Object {
 		public GameObject gameObject { get; internal set; }
-		internal bool awoken, started;
+		internal bool awoken, started, destroyed;
 
 		public Transform transform {
 			get { return gameObject.transform; }
