@@ -211,10 +211,15 @@ public class GameplayScript : MonoBehaviour {
 	}
 	/// <summary>
 	/// Timed sequence: result image at once, "please wait" at 1 s, interstitial at 2 s, fail dialog
-	/// at 2.5 s.
+	/// at 2.5 s. Runs once a level; later calls, or one after completion, do nothing.
 	/// </summary>
 	public void GameFailforAdsCalling()
 	{
+		if (isGameComplete)
+		{
+			return;
+		}
+		isGameComplete = true;
 		print ("fail");
 		GameObject.Find ("failImg").transform.GetComponent<Image> ().enabled = true;
 		Invoke ("PleaseWaitImage", 1);
@@ -223,6 +228,7 @@ public class GameplayScript : MonoBehaviour {
 	}
 	public void GameCompleteforAdsCalling()
 	{
+		isGameComplete = true;
 		GameObject.Find ("completeImg").transform.GetComponent<Image> ().enabled = true;
 		Invoke ("PleaseWaitImage", 1);
 		Invoke ("AdsCalling", 2);
