@@ -30,7 +30,7 @@ public class GameplayScript : MonoBehaviour {
 	private int currentBus = 1;
 
 	void Awake () {
-		GameObject vehicle = Instantiate (Resources.Load ("School_Driving_01", typeof(GameObject))) as GameObject;
+		Instantiate (Resources.Load ("School_Driving_01", typeof(GameObject)));
 		Debug.Log (FindObjectOfType<EVP.VehicleManager> ().defaultVehicle);
 	}
 

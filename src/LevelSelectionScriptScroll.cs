@@ -7,8 +7,6 @@ public class LevelSelectionScriptScroll : MonoBehaviour {
 	
 	void Start () {
 		Time.timeScale = 1;
-		// totalLevels is read here but not used.
-		int totalLevels = PlayerPrefs.GetInt ("totalLevels" , 1);
 	}
 	
 	public void LevelButtonClicked (int level) {

@@ -18,7 +18,7 @@ public class LoadingScene1 : MonoBehaviour
     }
 
     /// <summary>
-    /// Same as LoadingScene but with no percentage text; the scaled progress value is never shown.
+    /// Same as LoadingScene but with no percentage text.
     /// </summary>
     private IEnumerator LoadingScreen(int lvl)
     {
@@ -30,7 +30,6 @@ public class LoadingScene1 : MonoBehaviour
         while (!async.isDone)
         {
             sliders.value = async.progress;
-            float progress = Mathf.Clamp01(async.progress / 0.9f);
   // Activation is allowed only when progress is exactly 0.9, which is where Unity stops while
   // activation is held back.
   if (async.progress == 0.9f)
