@@ -259,12 +259,12 @@ public class GameplayScript : MonoBehaviour {
 	}
 	public void Cash1()
 	{
-		Cash2(50);
+		DeductCash(50);
 	}
 	/// <summary>
 	/// The subtraction is not checked, so the stored cash can go below zero.
 	/// </summary>
-	void Cash2(int cashfail)
+	void DeductCash(int cashfail)
 	{
 		int totalCash = PlayerPrefs.GetInt("UserCash");
 		totalCash = totalCash - cashfail;
@@ -274,10 +274,10 @@ public class GameplayScript : MonoBehaviour {
 	{
 		Cash3(100);
 	}
-	void Cash3(int cashfail)
+	void Cash3(int cashWin)
 	{
 		int totalCash = PlayerPrefs.GetInt("UserCash");
-		totalCash = totalCash + cashfail;
+		totalCash = totalCash + cashWin;
 		PlayerPrefs.SetInt("UserCash" , totalCash);
 	}
 	string ToMinuteSeconds(float time)
