@@ -15,7 +15,7 @@ public class BusComponentsScript : MonoBehaviour {
 
 	private int emergencyindicatorstate;
 	private int headlightstate;
-	GameObject LeftIndicator,rightIndicator;
+	GameObject leftIndicator,rightIndicator;
 	public GameObject indctrCollider, indctrCollider1, RewardCollider;
 	public AudioSource horn, indicator;
 	GameObject headlights;
@@ -24,7 +24,7 @@ public class BusComponentsScript : MonoBehaviour {
 
 	void Start () {
 		lightt = false;
-		LeftIndicator = GameObject.Find ("Left-Ind");
+		leftIndicator = GameObject.Find ("Left-Ind");
 		rightIndicator = GameObject.Find ("right-ind");
 		headlights = GameObject.Find ("Headlight");
 		leftIndicatorState = 1;
@@ -41,7 +41,7 @@ public class BusComponentsScript : MonoBehaviour {
 
 	void indicatorsoff ()
 	{
-		LeftIndicator.SetActive (false);
+		leftIndicator.SetActive (false);
 		rightIndicator.SetActive (false);
 
 	}
@@ -97,7 +97,7 @@ public void HornbtnClickeddown ()
 		if(emergencyindicatorstate ==1)
 		{
 			indicator.enabled = true;
-			LeftIndicator.SetActive (true);
+			leftIndicator.SetActive (true);
 			rightIndicator.SetActive (true);
 			emergencyindicatorstate = 2;
 		}
@@ -106,7 +106,7 @@ public void HornbtnClickeddown ()
 			leftIndicatorState = 1;
 			rightIndicatorState = 1;
 			indicator.enabled = false;
-			LeftIndicator.SetActive (false);
+			leftIndicator.SetActive (false);
 			rightIndicator.SetActive (false);
 			emergencyindicatorstate = 1;
 		}
@@ -118,7 +118,7 @@ public void HornbtnClickeddown ()
 		Invoke ("OffIndctr", 6);
 		if (leftIndicatorState == 1) {
 			indicator.enabled = true;
-			LeftIndicator.SetActive (true);
+			leftIndicator.SetActive (true);
 			// Switched on then off again below, so only the left lamp stays lit.
 			rightIndicator.SetActive (true);
 			indctrCollider.SetActive (false);
@@ -132,11 +132,11 @@ public void HornbtnClickeddown ()
 			if (!rightIndicator.activeInHierarchy) {
 				emergencyindicatorstate = 1;
 				indicator.enabled = false;
-				LeftIndicator.SetActive (false);
+				leftIndicator.SetActive (false);
 				leftIndicatorState = 1;
 				rightIndicatorState = 1;
 			} else {
-				LeftIndicator.SetActive (true);
+				leftIndicator.SetActive (true);
 				indctrCollider.SetActive (false);
 				RewardCollider.SetActive (true);
 				rightIndicator.SetActive (false);
@@ -154,12 +154,12 @@ public void HornbtnClickeddown ()
 			rightIndicator.SetActive (true);
 			indctrCollider1.SetActive (false);
 			RewardCollider.SetActive (true);
-			LeftIndicator.SetActive (false);
+			leftIndicator.SetActive (false);
 			rightIndicatorState = 2;
 		}  else if (rightIndicatorState == 2) {
 			// Mirrors the left handler: a lit left lamp means hazards, which this press converts
 			// to a right signal.
-			if (!LeftIndicator.activeInHierarchy) {
+			if (!leftIndicator.activeInHierarchy) {
 				leftIndicatorState = 1;
 				emergencyindicatorstate = 1;
 				indicator.enabled = false;
@@ -170,7 +170,7 @@ public void HornbtnClickeddown ()
 				rightIndicator.SetActive (true);
 				indctrCollider1.SetActive (false);
 				RewardCollider.SetActive (true);
-				LeftIndicator.SetActive (false);
+				leftIndicator.SetActive (false);
 			}
 		
 		} 
@@ -186,7 +186,7 @@ public void HornbtnClickeddown ()
 		rightIndicatorState = 1;
 		emergencyindicatorstate = 1;
 		indicator.enabled = false;
-		LeftIndicator.SetActive (false);
+		leftIndicator.SetActive (false);
 		rightIndicator.SetActive (false);
 		indctrCollider1.SetActive (true);
 		indctrCollider.SetActive (true);
