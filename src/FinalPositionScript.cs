@@ -14,13 +14,13 @@ public class FinalPositionScript : MonoBehaviour {
 	public GameObject ParkingCamera;
 	public GameObject [] Buses;
 	public static int PassengerCount;
-	bool isPassengerIsInTheBus;
+	bool isLevelCompleted;
 	public GameObject Characters;
 	public GameObject[] busanim;
 	// Use this for initialization
 	void Start () {
 		PassengerCount = 0;
-		isPassengerIsInTheBus = false;
+		isLevelCompleted = false;
 		isInParkingPosition = false;
 		isReadyTostartParking = false;
 	}
@@ -43,15 +43,15 @@ public class FinalPositionScript : MonoBehaviour {
 
 		// Three matches the three Characters children started in DoorOpenButtonClicked; the flag
 		// stops completion being requested on every later frame.
-		if(PassengerCount == 3 && !isPassengerIsInTheBus)
+		if(PassengerCount == 3 && !isLevelCompleted)
 		{
-			DriveBusAgain();
+			CompleteLevel();
 		}
 	}
 
-	void DriveBusAgain()
+	void CompleteLevel()
 	{
-		isPassengerIsInTheBus = true;
+		isLevelCompleted = true;
 		FindObjectOfType<GameplayScript>().GameCompleteforAdsCalling();
 
 	}
